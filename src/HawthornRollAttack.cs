@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class HawthornRollAttack : StateMachineBehaviour
+{
+    public float speed = 10f;
+
+    HawthornBehaviour Hawthorn;
+    Rigidbody2D HawthornRB;
+    Transform playerLocation;
+    public float knockbackThrust = 100;
+    public bool isGamePaused;
+
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        HawthornRB = animator.GetComponent<Rigidbody2D>();
+        Hawthorn = animator.GetComponent<HawthornBehaviour>();
+
+        playerLocation = GameObject.FindGameObjectWithTag("Player").transform;
+        // Rolls toward the player. The sign of speed is rebuilt from its magnitude on each entry,
+        // so either sign set in the inspector works. Equal x leaves velocity alone.
+        if (HawthornRB.position.x > playerLocation.position.x)
+        {
+            speed = -Mathf.Abs(speed);
+            HawthornRB.velocity = new Vector2(speed, HawthornRB.velocity.y);
+        }
+        else if (HawthornRB.position.x < playerLocation.position.x)
+        {
+            speed = Mathf.Abs(speed);
+            HawthornRB.velocity = new Vector2(speed, HawthornRB.velocity.y);
+        }
+    }
+
+    // OnStateUpdate is called on each Update frame between OnStateEnter and OnStateExit callbacks
+    override public void OnStateUpdate (Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        // Needs an object named Iris with a PlayerInputComponent, looked up every frame.
+        isGamePaused = GameObject.Find("Iris").GetComponent<PlayerInputComponent>().isGamePaused;
+        Hawthorn.Attack();
+        if (!isGamePaused)
+        {
+            // While unpaused, the rolling sound is requested every frame.
+            FindObjectOfType<AudioManager>().Play("hawthorn_rolling");
+        }
+    }
+
+    // OnStateExit is called when a transition ends and the state machine finishes evaluating this state
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        // Stops the roll on exit, leaving vertical velocity.
+        HawthornRB.velocity = new Vector2(0, HawthornRB.velocity.y);
+    }
+
+}

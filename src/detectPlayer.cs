@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class detectPlayer : MonoBehaviour
+{
+    public GameObject w_instruction;
+    public GameObject UpgradeUI;
+    private bool PlayerInUpgradeZone;
+
+    private void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            w_instruction.SetActive(true);
+            Debug.Log(col.gameObject.tag + " : " + gameObject.name + " : " + Time.time);
+            PlayerInUpgradeZone = true;
+        }
+    }
+    void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.W) && PlayerInUpgradeZone)
+        {
+            UpgradeUI.SetActive(true);
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D col)
+    {
+        // Any collider leaving, not just the player, hides the prompt and closes the upgrade UI.
+        w_instruction.SetActive(false);
+        PlayerInUpgradeZone = false;
+        UpgradeUI.SetActive(false);
+    }
+}
