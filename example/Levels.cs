@@ -64,6 +64,7 @@ public static partial class Scenes
 
         Orb("RED", 4, 3);
         Orb("BLUE", -4, 3);
+        Orb("HEALTH", -6, 3);
         return iris;
     }
 
@@ -106,7 +107,7 @@ public static partial class Scenes
         var movement = g.Add<IrisMovementComponent>(m =>
         {
             m.irisBase = iris;
-            m.m_JumpForce = 12;
+            m.m_JumpForce = 14;
             m.runSpeed = 40;
             m.m_Rigidbody2D = body;
             m.irisSwordComponent = sword;
@@ -174,7 +175,7 @@ public static partial class Scenes
     static GameObject Orb(string type, float x, float y, bool prefab = false)
     {
         var g = Obj(type == "HEALTH" ? "HealthDrop" : type + " Orb", x: x, y: y);
-        g.Add<CircleCollider2D>(c => { c.radius = 0.3f; c.isTrigger = true; });
+        g.Add<CircleCollider2D>(c => { c.radius = 1f; c.isTrigger = true; });
         g.Add<SpriteRenderer>();
         g.Add<Resource>(r => { r.type = type; r.amountHealed = type == "HEALTH" ? 25 : 0; });
         return prefab ? Engine.Prefab(g) : g;
