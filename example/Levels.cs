@@ -13,6 +13,7 @@ public static partial class Scenes
     /// <summary>The part every level shares; Iris starts at x = 0 on the ground (top at y = -1).</summary>
     static IrisBase Level(Follow follow = Follow.Horizontal)
     {
+        depth = 933;
         var locator = Locator();
         locator.gameObject.Add<UIManager>();
         var audio = Audio(locator.gameObject);
@@ -50,6 +51,7 @@ public static partial class Scenes
         PauseMenu(hud, audio, locator);
 
         var iris = Iris(swords, camera);
+        EnemyPrefabs();
 
         var checkpoint = Obj("Checkpoint", x: 12);
         Box(checkpoint, 1, 3, true);
@@ -184,8 +186,29 @@ public static partial class Scenes
     // ------------------------------------------------------------------ the five level scenes
     static void TutorialLevel() => Level();
     static void HubWorld() => Level(Follow.Hub);
-    static void Level1() => Level();
-    static void Level2() => Level(Follow.Vertical);
-    static void Level3() => Level();
+    static void Level1()
+    {
+        Level();
+        Guarana(50);
+        Rooms(65, 95);
+        var zone = Obj("Blocked Level Zone", x: -25);
+        Box(zone, 2, 6, true);
+        zone.Add<BlockedLevelZone>(z => { z.levelNeeded = 1; z.obstacle = Wall("Level Wall", -27); });
+    }
+
+    static void Level2()
+    {
+        Level(Follow.Vertical);
+        Hawthorn(45);
+        Rungia(-30, 2);
+        ExplodingRungia(-50, 2);
+    }
+
+    static void Level3()
+    {
+        Level();
+        var blocked = Obj("Blocked Room").Add<BlockedEnemyRoom>(b => { b.numberOfEnemiesToKill = 1; b.obstacle = Wall("Room Wall", -40); });
+        LazyBeetle(-30).GetComponent<Enemy>().blockedRoom = blocked;
+    }
     static void OutroCutscene() => Level();
 }

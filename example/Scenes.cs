@@ -12,6 +12,8 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     public const int Ground = 9, Enemies = 11, Levers = 12;
+    /// <summary>The depth of a scene's top objects; the levels lie at 933, where a Hawthorn's shots fly (Projectile).</summary>
+    static float depth;
 
     static readonly string[] Music = { "menu_music", "tutorial_music", "hub_ambience", "level_1_music", "level_2_music", "level_3_music" };
     static readonly string[] Effects = { "Cloth", "Guarana_Groan_1", "Guarana_Groan_2", "Guarana_Groan_3", "Impact_ineffective",
@@ -46,7 +48,7 @@ public static partial class Scenes
     {
         var g = new GameObject(name) { tag = tag, layer = layer };
         if (parent != null) g.transform.SetParent(parent.transform, false);
-        g.transform.localPosition = new Vector3(x, y, 0);
+        g.transform.localPosition = new Vector3(x, y, parent == null ? depth : 0);
         g.SetActive(active);
         return g;
     }
@@ -99,6 +101,7 @@ public static partial class Scenes
     // ------------------------------------------------------------------ menu and cutscenes
     static void MainMenuScene()
     {
+        depth = 0;
         var game = Obj("Game");
         game.Add<Game>();
         game.Add<SceneManagerScript>();
@@ -152,6 +155,7 @@ public static partial class Scenes
 
     static void Cutscene(string next, float seconds = 5f)
     {
+        depth = 0;
         Locator();
         Audio(null);
         Obj("Main Camera", tag: "MainCamera").Add<Camera>();

@@ -86,7 +86,7 @@ public class PlayerTests
         var iris = p.Enter("Level_1");
         iris.irisCurrentHealth = 90;
         p.Do("wait 2");
-        Assert.Equal(new Vector3(0, 3, 0), p.Find("RED Orb").transform.position);
+        Assert.Equal(new Vector3(0, 3, 933), p.Find("RED Orb").transform.position);
         p.Do("press Jump", "wait 1.5");
         Assert.Equal((1, 1, 100), (iris.numberOfRedOrbs, iris.numberOfBlueOrbs, iris.irisCurrentHealth));
         Assert.Equal(("1", 1f), (p.Get<Text>("redResources/Count").text, p.Get<Slider>("redResources").value));
