@@ -116,7 +116,7 @@ public static partial class Scenes
             m.dust = Particles(g, "Dust");
         });
         Set(movement, "m_WhatIsGround", (LayerMask)(1 << Ground));
-        Set(movement, "m_GroundCheck", Obj("GroundCheck", g, y: -1).transform);
+        Set(movement, "m_GroundCheck", Obj("GroundCheck", g, y: -0.82f).transform);
         g.Add<IrisCollisionsComponent>(c => c.irisBase = iris);
         g.Add<PlayerInputComponent>(p => { p.irisBase = iris; p.irisMovementComponent = movement; p.irisSwordComponent = sword; p.ringOfSwords = ring; });
         g.Add<IrisGraphicsComponent>(c => c.irisBase = iris);
@@ -184,13 +184,30 @@ public static partial class Scenes
     }
 
     // ------------------------------------------------------------------ the five level scenes
-    static void TutorialLevel() => Level();
-    static void HubWorld() => Level(Follow.Hub);
+    static void TutorialLevel()
+    {
+        Level();
+        TutorialPopups();
+        Door("Door", 30, "hub_world");
+        LeverPuzzles(50);
+        Platforms(75);
+        EndOrb(0, 110);
+    }
+
+    static void HubWorld()
+    {
+        Level(Follow.Hub);
+        UpgradeStation(-5);
+        Portals();
+        LevelLoader(5); // Level_1 in the build order
+    }
+
     static void Level1()
     {
         Level();
         Guarana(50);
         Rooms(65, 95);
+        EndOrb(1, 110);
         var zone = Obj("Blocked Level Zone", x: -25);
         Box(zone, 2, 6, true);
         zone.Add<BlockedLevelZone>(z => { z.levelNeeded = 1; z.obstacle = Wall("Level Wall", -27); });
@@ -202,6 +219,7 @@ public static partial class Scenes
         Hawthorn(45);
         Rungia(-30, 2);
         ExplodingRungia(-50, 2);
+        EndOrb(2, 60);
     }
 
     static void Level3()
@@ -209,6 +227,12 @@ public static partial class Scenes
         Level();
         var blocked = Obj("Blocked Room").Add<BlockedEnemyRoom>(b => { b.numberOfEnemiesToKill = 1; b.obstacle = Wall("Room Wall", -40); });
         LazyBeetle(-30).GetComponent<Enemy>().blockedRoom = blocked;
+        Hazards(25);
+        EndOrb(3, 50);
     }
-    static void OutroCutscene() => Level();
+    static void OutroCutscene()
+    {
+        Level();
+        Door("End Door", 5, "end");
+    }
 }

@@ -32,6 +32,7 @@ namespace UnityEngine
             public float length;
             public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
             public List<(float time, string method)> events = new List<(float, string)>();
+            public Action<GameObject> clip;
         }
         internal readonly List<AnimState> states = new List<AnimState>();
         internal readonly List<(string from, string to, Func<Animator, bool> condition, string trigger)> transitions = new List<(string, string, Func<Animator, bool>, string)>();
@@ -42,6 +43,8 @@ namespace UnityEngine
             return this;
         }
         public AnimatorController Event(string state, float time, string method) { Find(state).events.Add((time, method)); return this; }
+        /// <summary>What the state's animation clip sets on the object when the state is entered.</summary>
+        public AnimatorController Clip(string state, Action<GameObject> apply) { Find(state).clip = apply; return this; }
         /// <summary>From null is from any state; a null value waits for the trigger, else for the bool to hold it.</summary>
         public AnimatorController Transition(string from, string to, string parameter, bool? value = null) =>
             value.HasValue ? Transition(from, to, a => a.GetBool(parameter) == value.Value) : Transition(from, to, a => a.IsTriggerSet(parameter), parameter);
@@ -58,7 +61,7 @@ namespace UnityEngine
             var c = new AnimatorController();
             c.transitions.AddRange(transitions);
             foreach (var s in states)
-                c.states.Add(new AnimState { name = s.name, next = s.next, length = s.length, events = s.events.ToList(),
+                c.states.Add(new AnimState { name = s.name, next = s.next, length = s.length, events = s.events.ToList(), clip = s.clip,
                     behaviours = s.behaviours.Select(b => (StateMachineBehaviour)b.ShallowCopy()).ToList() });
             return c;
         }
@@ -109,6 +112,7 @@ namespace UnityEngine
             if (current != null) { var info = Info; Each(b => b.OnStateExit(this, info, 0)); }
             current = to;
             stateTime = 0;
+            current.clip?.Invoke(gameObject);
             var enter = Info;
             Each(b => b.OnStateEnter(this, enter, 0));
         }
