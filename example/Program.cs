@@ -91,7 +91,7 @@ public static class Program
     static void ShowObject(GameObject g, System.IO.TextWriter output)
     {
         var p = g.transform.position;
-        output.WriteLine($"{g.name} (active: {g.activeInHierarchy}, tag: {g.tag}, layer: {g.layer}, position: {Format(p)})");
+        output.WriteLine($"{g.name} (active: {g.activeInHierarchy}, tag: {g.tag}, layer: {g.layer}, position: {Format(p)}, rotation: {Format(g.transform.eulerAngles)}, scale: {Format(g.transform.localScale)})");
         foreach (var c in g.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             output.WriteLine("  " + c.GetType().Name);

@@ -134,6 +134,7 @@ public class UIManager : MonoBehaviour
         Time.timeScale = 1f;
         // Looks the player up by the object name "Iris", not by tag.
         GameObject.Find("Iris").GetComponent<PlayerInputComponent>().EnablePlayerInput();
+        GameObject.Find("Iris").GetComponent<PlayerInputComponent>().isGamePaused = false;
         pauseMenuCanvas.SetActive(false);
         GameObject.Find("ServiceLocator").GetComponent<ServiceLocator>().GetAudio().UnpauseSounds();
     }

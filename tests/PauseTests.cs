@@ -29,6 +29,8 @@ public class PauseTests
         p.Do("click Back", "click Continue");
         Assert.Equal(1f, Time.timeScale);
         Assert.Throws<System.ArgumentException>(() => p.Find("PauseMenuPanel"));
+        p.Do("press Escape");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]

@@ -10,8 +10,10 @@ using Xunit;
 public sealed class Play : IDisposable
 {
     public readonly StringWriter Output = new StringWriter();
+    /// <summary>What the scripts threw: the stand-in logs it and goes on, as the engine does.</summary>
+    public readonly StringWriter Errors = new StringWriter();
     public readonly string Dir;
-    readonly TextWriter console = Console.Out;
+    readonly TextWriter console = Console.Out, errorConsole = Console.Error;
     readonly bool keep;
 
     /// <summary>A run of the game; with a folder, on the saves and preferences that an earlier run left there.</summary>
@@ -21,6 +23,7 @@ public sealed class Play : IDisposable
         Dir = dir ?? Path.Combine(Path.GetTempPath(), "iris-tests-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", Dir);
         Console.SetOut(Output);
+        Console.SetError(Errors);
         UnityEngine.Random.InitState(7);
         Program.Start(Output);
     }
@@ -44,7 +47,9 @@ public sealed class Play : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        Console.SetError(errorConsole);
         Engine.Reset();
         if (!keep && Directory.Exists(Dir)) Directory.Delete(Dir, true);
+        Assert.Equal("", Errors.ToString());
     }
 }
