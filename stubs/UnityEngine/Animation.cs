@@ -12,7 +12,6 @@ namespace UnityEngine
         internal string state;
         public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) => state == name;
     }
 
     public class StateMachineBehaviour : ScriptableObject

@@ -107,7 +107,6 @@ namespace UnityEngine
         }
         internal static void LoadScene(int index) => LoadScene(SceneName(index));
         internal static string SceneName(int index) => buildOrder[index];
-        internal static int BuildIndex(string name) => buildOrder.IndexOf(name);
         internal static AsyncOperation LoadSceneAsync(string name)
         {
             if (!builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not in the build");

@@ -16,7 +16,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material _material;
-        public bool enabled = true;
         public Material material { get => _material ??= new Material(); set => _material = value; }
         internal override void Copied() { if (_material != null) _material = new Material { color = _material.color }; }
     }
@@ -114,8 +113,6 @@ namespace UnityEngine.Experimental.U2D.Animation
     public class SpriteResolver : Behaviour
     {
         string category, label;
-        public string GetCategory() => category;
-        public string GetLabel() => label;
         public bool SetCategoryAndLabel(string category, string label) { this.category = category; this.label = label; return true; }
         public bool ResolveSpriteToSpriteRenderer()
         {

@@ -13,14 +13,12 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)Engine.time;
-        public static float unscaledTime => (float)Engine.unscaledTime;
         public static float fixedTime => (float)Engine.fixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount => Engine.frameCount;
     }
 
-    public enum KeyCode { None, Escape, W, A, S, D, Space, Return }
+    public enum KeyCode { None, Escape, W }
 
     public static class Input
     {
@@ -127,7 +125,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex => Engine.BuildIndex(name);
     }
 
     public static class SceneManager
