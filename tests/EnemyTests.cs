@@ -6,8 +6,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    static void Put(GameObject g, float x, float y = 0) => g.transform.position = new Vector3(x, y, 933);
-    static bool Playing(Play p, string sound) => p.Get<AudioManager>("AudioManager").sounds.First(s => s.name == sound).source.isPlaying;
     static void Wait(Play p, System.Func<bool> until, float seconds)
     {
         for (float t = 0; t < seconds && !until(); t += 0.05f) p.Do("wait 0.05");
@@ -23,8 +21,8 @@ public class EnemyTests
         var beetle = p.Find("Lazy Beetle");
         var enemy = beetle.GetComponent<Enemy>();
         beetle.GetComponent<LazyBeetleBehaviour>().speed = 0;
-        Put(beetle, -28.6f, -0.5f);
-        Put(iris.gameObject, -26.5f);
+        Play.Put(beetle, -28.6f, -0.5f);
+        Play.Put(iris.gameObject, -26.5f);
         enemy.currentHealth = 300;
         p.Do("hold Horizontal -1", "wait 0.1", "hold Horizontal 0", "wait 0.5", "press SwordAttack");
         Assert.Equal(300, enemy.currentHealth);
@@ -64,7 +62,7 @@ public class EnemyTests
         var iris = p.Enter("Level_1");
         iris.isPermanentInvincible = true;
         p.Find("Guarana").SetActive(false);
-        Put(iris.gameObject, 63);
+        Play.Put(iris.gameObject, 63);
         p.Do("hold Horizontal 1", "wait 0.5");
         Assert.Contains("Start Spawn", p.Output.ToString());
         var first = p.Find("Lazy Beetle(Clone)").GetComponent<Enemy>();
@@ -72,7 +70,7 @@ public class EnemyTests
         Assert.InRange(first.transform.position.x, 72f, 88f);
         p.Do("hold Horizontal 0", "wait 2");
         Assert.Equal(2, Engine.SceneRoots().Count(g => g.name == "Lazy Beetle(Clone)"));
-        Put(iris.gameObject, 93.5f);
+        Play.Put(iris.gameObject, 93.5f);
         p.Do("hold Horizontal 1", "wait 0.5");
         Assert.False(p.Get<Room>("Room 1").isRoomActive);
         Assert.False(p.Get<Spawner>("Spawner").isSpawning);
@@ -83,7 +81,7 @@ public class EnemyTests
     {
         using var p = new Play();
         var iris = p.Enter("Level_1");
-        Put(iris.gameObject, -24);
+        Play.Put(iris.gameObject, -24);
         p.Do("wait 0.5");
         p.Find("Level Wall");
         iris.yellowSwordLevel = 1;
@@ -97,9 +95,9 @@ public class EnemyTests
         using var p = new Play();
         var iris = p.Enter("Level_1");
         var guarana = p.Get<Animator>("Guarana");
-        Put(iris.gameObject, 32);
+        Play.Put(iris.gameObject, 32);
         Wait(p, () => guarana.CurrentState == "GuaranaChargeAlert", 1);
-        Assert.Contains(new[] { "Guarana_Groan_1", "Guarana_Groan_2", "Guarana_Groan_3" }, s => Playing(p, s));
+        Assert.Contains(new[] { "Guarana_Groan_1", "Guarana_Groan_2", "Guarana_Groan_3" }, s => p.Playing(s));
         Wait(p, () => iris.irisCurrentHealth < 100, 4);
         Assert.Equal(95, iris.irisCurrentHealth);
         p.Do("wait 1.5");
@@ -115,7 +113,7 @@ public class EnemyTests
     {
         using var p = new Play();
         var iris = p.Enter("Level_2");
-        Put(iris.gameObject, 33);
+        Play.Put(iris.gameObject, 33);
         Wait(p, () => iris.irisCurrentHealth < 100, 4);
         Assert.Equal(90, iris.irisCurrentHealth);
         Wait(p, () => GameObject.Find("Projectile(Clone)"), 3);
@@ -128,7 +126,7 @@ public class EnemyTests
         p.Get<Enemy>("Hawthorn").TakeDamage(20, "BLUE");
         p.Do("wait 0.1");
         Assert.True(p.Get<ParticleSystem>("Hawthorn/Leaves").isPlaying);
-        Assert.True(Playing(p, "hawthorn_damaged"));
+        Assert.True(p.Playing("hawthorn_damaged"));
     }
 
     [Fact]
@@ -137,7 +135,7 @@ public class EnemyTests
         using var p = new Play();
         var iris = p.Enter("Level_2");
         var rungia = p.Find("Rungia");
-        Put(iris.gameObject, -25);
+        Play.Put(iris.gameObject, -25);
         Wait(p, () => iris.irisCurrentHealth < 100, 4);
         Assert.Equal(90, iris.irisCurrentHealth);
         float y = rungia.transform.position.y;
@@ -152,11 +150,11 @@ public class EnemyTests
         using var p = new Play();
         var iris = p.Enter("Level_2");
         var rungia = p.Find("Exploding Rungia");
-        Put(iris.gameObject, -45);
+        Play.Put(iris.gameObject, -45);
         Wait(p, () => rungia.GetComponent<ExplodingRungia>().countDownActivated, 4);
         Wait(p, () => iris.irisCurrentHealth < 100, 1);
         Assert.Equal(90, iris.irisCurrentHealth);
-        Assert.True(Playing(p, "rungia_explode"));
+        Assert.True(p.Playing("rungia_explode"));
         p.Find("Explosion(Clone)");
         p.Do("wait 1");
         Assert.False(rungia);
@@ -172,7 +170,7 @@ public class EnemyTests
         for (int i = 0; i < 120; i++) { p.Do("wait 0.05"); min = System.Math.Min(min, beetle.transform.position.x); max = System.Math.Max(max, beetle.transform.position.x); }
         Assert.InRange(min, -34.2f, -33.8f);
         Assert.InRange(max, -30f, -25.8f);
-        Put(iris.gameObject, beetle.transform.position.x);
+        Play.Put(iris.gameObject, beetle.transform.position.x);
         p.Do("wait 0.1");
         Assert.Equal(98, iris.irisCurrentHealth);
         p.Do("wait 0.5");

@@ -33,6 +33,9 @@ public sealed class Play : IDisposable
     public GameObject Find(string path) => Program.Find(path);
     public T Get<T>(string path) => Program.Component<T>(path);
     public IrisBase Iris => Get<IrisBase>("Iris");
+    public bool Playing(string sound) => System.Linq.Enumerable.First(Get<AudioManager>("AudioManager").sounds, s => s.name == sound).source.isPlaying;
+    /// <summary>Places an object in a level (the levels lie at depth 933).</summary>
+    public static void Put(GameObject g, float x, float y = 0) => g.transform.position = new Vector3(x, y, 933);
 
     /// <summary>A saved game named Ann loaded from the first slot (hub_world), then the scene asked for.</summary>
     public IrisBase Enter(string scene = "hub_world")

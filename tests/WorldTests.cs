@@ -6,8 +6,6 @@ using Xunit;
 
 public class WorldTests
 {
-    static void Put(GameObject g, float x, float y = 0) => g.transform.position = new Vector3(x, y, 933);
-    static bool Playing(Play p, string sound) => p.Get<AudioManager>("AudioManager").sounds.First(s => s.name == sound).source.isPlaying;
     static bool Shown(string name) => GameObject.Find(name);
 
     [Fact]
@@ -88,7 +86,7 @@ public class WorldTests
     {
         using var p = new Play();
         var iris = p.Enter("Level_2");
-        Put(iris.gameObject, 58);
+        Play.Put(iris.gameObject, 58);
         p.Do("hold Horizontal 1", "wait 0.5");
         Assert.True(SaveSystem.LoadIris("Ann").level2Cleared);
         Assert.Equal("level2_end_cutscene", SceneManager.GetActiveScene().name);
@@ -102,13 +100,13 @@ public class WorldTests
         using var p = new Play();
         var iris = p.Enter("Tutorial_Level");
         var lift = p.Find("Lift Platform").transform;
-        Put(iris.gameObject, 48.8f);
+        Play.Put(iris.gameObject, 48.8f);
         p.Do("wait 0.3", "press SwordAttack");
         Assert.Equal("LeverOff", p.Get<Animator>("Lever").CurrentState);
         Assert.Equal(0f, lift.GetComponent<movePlatformUp>().moveSpeed);
         p.Do("wait 0.3", "press SwitchSwordRight", "wait 0.5", "press SwordAttack", "wait 0.1");
         Assert.Equal("LeverOn", p.Get<Animator>("Lever").CurrentState);
-        Put(iris.gameObject, 54, 3.3f);
+        Play.Put(iris.gameObject, 54, 3.3f);
         p.Do("wait 1");
         Assert.Equal(lift, iris.transform.parent);
         Assert.Equal(lift.position.y + 1.25f, iris.transform.position.y, 1);
@@ -125,7 +123,7 @@ public class WorldTests
         using var p = new Play();
         var iris = p.Enter("Tutorial_Level");
         var platform = p.Find("Moving Platform").transform;
-        Put(iris.gameObject, 58.8f);
+        Play.Put(iris.gameObject, 58.8f);
         p.Do("wait 0.3", "press SwordAttack", "wait 1");
         Assert.InRange(platform.position.x, 70.3f, 70.8f);
         p.Do("wait 1.5");
@@ -139,12 +137,12 @@ public class WorldTests
     {
         using var p = new Play();
         var iris = p.Enter("Tutorial_Level");
-        Put(iris.gameObject, 75, 4);
+        Play.Put(iris.gameObject, 75, 4);
         p.Do("wait 1");
         Assert.Equal(0f, iris.transform.position.y, 1);
         Assert.True(p.Get<ParticleSystem>("Blue Platform/Rocks").isPlaying);
         p.Do("press SwitchSwordRight", "wait 1");
-        Put(iris.gameObject, 75, 4);
+        Play.Put(iris.gameObject, 75, 4);
         p.Do("wait 1");
         Assert.Equal(3.25f, iris.transform.position.y, 1);
     }
@@ -155,10 +153,10 @@ public class WorldTests
         using var p = new Play();
         var iris = p.Enter("Tutorial_Level");
         var animator = p.Get<Animator>("Crumbling Platform");
-        Put(iris.gameObject, 95, 3.5f);
+        Play.Put(iris.gameObject, 95, 3.5f);
         p.Do("wait 1.3");
         Assert.Equal("FadeOut", animator.CurrentState);
-        Assert.True(Playing(p, "rocks_falling_1"));
+        Assert.True(p.Playing("rocks_falling_1"));
         Assert.NotEqual(95f, animator.transform.position.x);
         p.Do("wait 0.3");
         Assert.Equal(new Vector3(95, 2, 933), animator.transform.position);
@@ -175,16 +173,16 @@ public class WorldTests
         using var p = new Play();
         var iris = p.Enter("Tutorial_Level");
         var movement = p.Get<IrisMovementComponent>("Iris");
-        Put(iris.gameObject, 82);
+        Play.Put(iris.gameObject, 82);
         p.Do("wait 0.3", "hold Horizontal 1", "wait 0.5");
         Assert.True(iris.transform.position.y < 0.5f);
         p.Do("hold Horizontal 0");
-        Put(iris.gameObject, 85, 3);
+        Play.Put(iris.gameObject, 85, 3);
         movement.canJump = false;
         p.Do("wait 0.5");
         Assert.True(iris.GetComponent<Rigidbody2D>().velocity.y > 5f);
         Assert.True(movement.canJump);
-        Assert.True(Playing(p, "mushroom_jump"));
+        Assert.True(p.Playing("mushroom_jump"));
     }
 
     [Fact]
@@ -195,11 +193,11 @@ public class WorldTests
         var line = p.Get<LineRenderer>("Laser");
         Assert.Equal(-1f, line.GetPosition(1).y, 1);
         line.transform.rotation = Quaternion.Euler(0, 0, -90);
-        Put(iris.gameObject, 25.1f);
+        Play.Put(iris.gameObject, 25.1f);
         p.Do("wait 0.05");
         Assert.Equal(95, iris.irisCurrentHealth);
         Assert.Equal(1f, line.GetPosition(1).y, 1);
-        Assert.True(Playing(p, "Iris_burn"));
+        Assert.True(p.Playing("Iris_burn"));
         p.Do("wait 0.5");
         Assert.True(p.Get<Transform>("Laser").eulerAngles.z > 270.5f);
     }
@@ -213,7 +211,7 @@ public class WorldTests
         var crystal = Engine.SceneRoots().First(g => g.name.StartsWith("Crystal"));
         p.Do("wait 2");
         Assert.False(crystal);
-        Put(iris.gameObject, 35);
+        Play.Put(iris.gameObject, 35);
         for (int i = 0; i < 40 && iris.irisCurrentHealth == 100; i++) p.Do("wait 0.05");
         Assert.Equal(75, iris.irisCurrentHealth);
         Assert.True(iris.GetComponent<Rigidbody2D>().velocity.y > 0);
@@ -226,16 +224,16 @@ public class WorldTests
         var iris = p.Enter("Tutorial_Level");
         p.Do("hold Horizontal 1", "wait 0.4", "hold Horizontal 0", "wait 3");
         Assert.Equal(Vector3.one, p.Find("Movement Popup").transform.localScale);
-        Put(iris.gameObject, 7);
+        Play.Put(iris.gameObject, 7);
         p.Do("wait 3");
         Assert.Equal(Vector3.one, p.Find("Mouse Scroll").transform.localScale);
-        Put(iris.gameObject, 10);
+        Play.Put(iris.gameObject, 10);
         p.Do("wait 3");
         Assert.Equal(new Vector3(0.1f, 0.1f, 1), p.Find("Mouse Scroll").transform.localScale);
-        Put(iris.gameObject, 16);
+        Play.Put(iris.gameObject, 16);
         p.Do("wait 0.1");
         Assert.True(Shown("Hint 1") && Shown("Hint 2"));
-        Put(iris.gameObject, 22);
+        Play.Put(iris.gameObject, 22);
         p.Do("wait 0.1");
         Assert.False(Shown("Hint 1"));
     }
@@ -245,7 +243,7 @@ public class WorldTests
     {
         using var p = new Play();
         var iris = p.Enter();
-        Put(iris.gameObject, -8);
+        Play.Put(iris.gameObject, -8);
         p.Do("wait 0.1");
         Assert.True(Shown("Upgrade Zone Prompt"));
         p.Do("press W");
