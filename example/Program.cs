@@ -110,7 +110,7 @@ public static class Program
             case null: return "None";
             case UnityEngine.Object o: return o ? o.name : "None";
             case string s: return "\"" + s + "\"";
-            case float f: return f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+            case float f: return (f == 0 ? 0f : f).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
             case Vector3 v3: return $"({Format(v3.x)}, {Format(v3.y)}, {Format(v3.z)})";
             case Vector2 v2: return $"({Format(v2.x)}, {Format(v2.y)})";
             case IEnumerable e: return "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]";
