@@ -67,6 +67,7 @@ public class EnemyTests
         Assert.Contains("Start Spawn", p.Output.ToString());
         var first = p.Find("Lazy Beetle(Clone)").GetComponent<Enemy>();
         Assert.Equal(p.Get<Spawner>("Spawner"), first.spawner);
+        Assert.Equal("BeetleWalk", first.GetComponent<Animator>().CurrentState);
         Assert.InRange(first.transform.position.x, 72f, 88f);
         p.Do("hold Horizontal 0", "wait 2");
         Assert.Equal(2, Engine.SceneRoots().Count(g => g.name == "Lazy Beetle(Clone)"));

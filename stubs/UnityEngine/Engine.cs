@@ -69,7 +69,7 @@ namespace UnityEngine
             Input.BeginFrame();
             if (pendingAsync != null) pendingAsync.Advance();
             if (pendingScene != null) LoadNow();
-            foreach (var m in Behaviours(true)) if (!m.started) { m.started = true; Send(m, "Start"); }
+            StartPending();
 
             double dt = FrameTime * Time.timeScale;
             time += dt; unscaledTime += FrameTime; frameCount++;
@@ -82,6 +82,7 @@ namespace UnityEngine
                 Physics2D.Simulate(Time.fixedDeltaTime);
             }
             Time.deltaTime = (float)dt;
+            StartPending();
             foreach (var m in Behaviours(true)) if (m.started) Send(m, "Update");
             RunCoroutines();
             foreach (var inv in invokes.Where(i => i.due <= time + 1e-9).OrderBy(i => i.due).ToArray())
@@ -91,12 +92,19 @@ namespace UnityEngine
             }
             foreach (var a in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Animator>().ToArray())
                 if (a && a.enabled && a.gameObject.activeInHierarchy) a.Tick(Time.deltaTime);
+            StartPending();
             foreach (var m in Behaviours(true)) if (m.started) Send(m, "LateUpdate");
             foreach (var d in destroys.Where(d => d.due <= time + 1e-9).ToArray())
             {
                 destroys.Remove(d);
                 DestroyNow(d.target);
             }
+        }
+
+        /// <summary>Start, before a behaviour's first update: objects made during the frame start before the next phase.</summary>
+        static void StartPending()
+        {
+            foreach (var m in Behaviours(true)) if (!m.started) { m.started = true; Send(m, "Start"); }
         }
 
         // ---------------------------------------------------------------- scenes

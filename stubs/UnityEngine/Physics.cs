@@ -27,7 +27,7 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody
+        internal Rigidbody2D attachedRigidbody
         {
             get { for (var t = transform; t != null; t = t.parent) { var rb = t.gameObject.GetComponent<Rigidbody2D>(); if (rb) return rb; } return null; }
         }
@@ -53,7 +53,7 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
+        internal Rigidbody2D rigidbody => collider.attachedRigidbody;
         public GameObject gameObject => rigidbody ? rigidbody.gameObject : collider.gameObject;
         public Transform transform => gameObject.transform;
     }
