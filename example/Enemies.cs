@@ -52,6 +52,9 @@ public static partial class Scenes
         return g;
     }
 
+    // An any-state transition that a dead enemy no longer takes: its death state holds until Die's Destroy removes it.
+    static Func<Animator, bool> Alive(string death, Func<Animator, bool> condition) => a => a.CurrentState != death && condition(a);
+
     static Transform AttackPoint(GameObject g, float x = 0) => Obj("AttackPoint", g, x: x).transform;
 
     static GameObject Guarana(float x)
@@ -64,8 +67,8 @@ public static partial class Scenes
             .State("TakeDamage", 0.4f, "GuanaWalk", new TakeDamage())
             .State("GuaranaDie", 0, null, new GuaranaDie())
             .Transition(null, "GuaranaDie", "Die")
-            .Transition(null, "TakeDamage", a => a.IsTriggerSet("takeDamage") && !a.GetBool("playerDied"), "takeDamage")
-            .Transition(null, "GuaranaIdle", "playerDied", true)
+            .Transition(null, "TakeDamage", Alive("GuaranaDie", a => a.IsTriggerSet("takeDamage") && !a.GetBool("playerDied")), "takeDamage")
+            .Transition(null, "GuaranaIdle", Alive("GuaranaDie", a => a.GetBool("playerDied")))
             .Transition("GuaranaIdle", "GuaranaChargeAlert", a => a.IsTriggerSet("seesPlayer") && !a.GetBool("playerDied"), "seesPlayer")
             .Transition("GuanaWalk", "GuaranaChargeAlert", "seesPlayer"), 100, Enemy.ColourWeakness.RED, "Guarana_Groan_3");
         var point = AttackPoint(g, -1);
@@ -90,8 +93,8 @@ public static partial class Scenes
             .Event("HawthornShoot", 0.3f, "shootAttack")
             .Event("HawthornDamaged", 0.01f, "playLeaves")
             .Transition(null, "HawthornDie", "Die")
-            .Transition(null, "HawthornDamaged", "takeDamage")
-            .Transition(null, "HawthornIdle", "playerDied", true)
+            .Transition(null, "HawthornDamaged", Alive("HawthornDie", a => a.IsTriggerSet("takeDamage")), "takeDamage")
+            .Transition(null, "HawthornIdle", Alive("HawthornDie", a => a.GetBool("playerDied")))
             .Transition("HawthornIdle", "HawthornWaitForPlayer", a => a.IsTriggerSet("seesPlayer") && !a.GetBool("playerDied"), "seesPlayer")
             .Transition("HawthornWaitForPlayer", "HawthornRollAttack", "inAttackRange"), 60, Enemy.ColourWeakness.BLUE, "hawthorn_damaged");
         var shot = Engine.Prefab(Obj("Projectile"));
@@ -110,7 +113,7 @@ public static partial class Scenes
             .State("RungiaDie")
             .Event("RungiaTakeDamage", 0.01f, "playLeaves")
             .Transition(null, "RungiaDie", "Die")
-            .Transition(null, "RungiaTakeDamage", "takeDamage"), 40, Enemy.ColourWeakness.YELLOW, "rungia_explode", RigidbodyType2D.Kinematic);
+            .Transition(null, "RungiaTakeDamage", Alive("RungiaDie", a => a.IsTriggerSet("takeDamage")), "takeDamage"), 40, Enemy.ColourWeakness.YELLOW, "rungia_explode", RigidbodyType2D.Kinematic);
         var point = AttackPoint(g);
         g.Add<RungiaBehaviour>(b => { b.speed = 3; b.lineOfSite = 8; b.attackRange = 1f; b.playerLayer = 1; b.attackPoint = point; b.knockbackThrust = 8; b.damageParticles = Particles(g, "Leaves"); });
         return g;

@@ -108,9 +108,9 @@ public static partial class Scenes
         Button(hud, "Load Level", () => loader.LoadLevel(buildIndex));
     }
 
-    static GameObject Platform(string name, float x, float y, float width = 3, string tag = "Untagged")
+    static GameObject Platform(string name, float x, float y, float width = 3)
     {
-        var g = Obj(name, x: x, y: y, tag: tag, layer: Ground);
+        var g = Obj(name, x: x, y: y, layer: Ground);
         Box(g, width, 0.5f);
         return g;
     }

@@ -3,6 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A short hit-stop: StopTime drops the time scale, waits in real time, then lets it climb back to 1.
+/// A pause that comes meanwhile (time scale 0) is left alone; the pause menu resumes at full speed.
 /// </summary>
 public class TimeStop : MonoBehaviour
 {
@@ -11,7 +12,7 @@ public class TimeStop : MonoBehaviour
 
     void Update()
     {
-        if (restoreTime)
+        if (restoreTime && Time.timeScale > 0f)
         {
             // Real time, since scaled time almost stands still during the stop.
             if (Time.timeScale < 1f)

@@ -42,15 +42,22 @@ public class EnemyTests
     }
 
     [Fact]
-    public void AGuaranaKilledInALevelDropsTwoOrbs()
+    public void AGuaranaKilledInALevelStaysDeadAndDropsTwoOrbs()
     {
         using var p = new Play();
         var iris = p.Enter("Level_1");
         var guarana = p.Find("Guarana");
+        Play.Put(iris.gameObject, 32);
         guarana.GetComponent<Enemy>().currentHealth = 1;
         guarana.GetComponent<Enemy>().TakeDamage(20, "RED");
-        p.Do("wait 1.1");
+        for (int i = 0; i < 4; i++)
+        {
+            p.Do("wait 0.2");
+            Assert.Equal("GuaranaDie", guarana.GetComponent<Animator>().CurrentState);
+        }
+        p.Do("wait 0.3");
         Assert.False(guarana);
+        Assert.Equal(100, iris.irisCurrentHealth);
         p.Find("RED Orb(Clone)");
         p.Find("BLUE Orb(Clone)");
     }

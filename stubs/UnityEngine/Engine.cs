@@ -13,12 +13,10 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal string method;
         internal object wait;
         internal double resumeAt;
         internal int yieldFrame;
         internal bool done;
-        internal bool Holds(IEnumerator e) => stack.Contains(e);
     }
 
     public static class Engine
@@ -315,7 +313,7 @@ namespace UnityEngine
         // ---------------------------------------------------------------- coroutines
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, method = routine?.GetType().Name.Split('>')[0].TrimStart('<') };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);

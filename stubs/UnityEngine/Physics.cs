@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public enum ForceMode2D { Force, Impulse }
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    [Flags] public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3, FreezeAll = 7 }
+    [Flags] public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezePosition = 3 }
 
     public class Rigidbody2D : Component
     {
@@ -112,15 +112,15 @@ namespace UnityEngine
                     foreach (var o in solid)
                     {
                         var rb = c.attachedRigidbody;
-                        var orb = o.attachedRigidbody;
-                        if (o == c || orb == rb || ignored.Contains((c, o))) continue;
+                        var other = o.attachedRigidbody;
+                        if (o == c || other == rb || ignored.Contains((c, o))) continue;
                         Vector2 ov = Overlap(c, o);
                         if (ov.x <= 0 || ov.y <= 0) continue;
-                        float share = IsDynamic(orb) ? 0.5f : 1f;
+                        float share = IsDynamic(other) ? 0.5f : 1f;
                         Vector2 d = c.Center - o.Center;
                         Vector2 push = ov.x < ov.y ? new Vector2(Math.Sign(d.x == 0 ? 1 : d.x) * ov.x, 0) : new Vector2(0, Math.Sign(d.y == 0 ? 1 : d.y) * ov.y);
                         rb.position += push * share;
-                        if (share < 1f) orb.position -= push * share;
+                        if (share < 1f) other.position -= push * share;
                         if (push.x != 0 && rb.velocity.x * push.x < 0) rb.velocity.x = 0;
                         if (push.y != 0 && rb.velocity.y * push.y < 0) rb.velocity.y = 0;
                     }

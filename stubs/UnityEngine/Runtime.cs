@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Escape, W }
+    public enum KeyCode { Escape, W }
 
     public static class Input
     {
