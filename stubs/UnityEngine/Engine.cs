@@ -170,7 +170,7 @@ namespace UnityEngine
                 else if (o.activeSelf)
                     foreach (var m in o.components.OfType<MonoBehaviour>().ToArray())
                     {
-                        StopCoroutines(m, c => true);
+                        StopCoroutines(m);
                         if (m.awoken && m.enabled) Send(m, "OnDisable");
                     }
             }
@@ -320,9 +320,9 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var co in coroutines.Where(c => c.owner == (object)owner && which(c)).ToArray()) { co.done = true; coroutines.Remove(co); }
+            foreach (var co in coroutines.Where(c => c.owner == (object)owner).ToArray()) { co.done = true; coroutines.Remove(co); }
         }
 
         static bool Ready(Coroutine co)
