@@ -7,12 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public struct AnimatorStateInfo
-    {
-        internal string state;
-        public float length { get; internal set; }
-        public float normalizedTime { get; internal set; }
-    }
+    public struct AnimatorStateInfo { }
 
     public class StateMachineBehaviour : ScriptableObject
     {
@@ -96,9 +91,6 @@ namespace UnityEngine
             controller = controller?.Clone(); current = null;
         }
 
-        AnimatorStateInfo Info => new AnimatorStateInfo { state = current.name, length = current.length,
-            normalizedTime = current.length > 0 ? stateTime / current.length : stateTime };
-
         void Each(Action<StateMachineBehaviour> call)
         {
             foreach (var b in current.behaviours.ToArray())
@@ -107,12 +99,11 @@ namespace UnityEngine
 
         void Switch(AnimatorController.AnimState to)
         {
-            if (current != null) { var info = Info; Each(b => b.OnStateExit(this, info, 0)); }
+            if (current != null) Each(b => b.OnStateExit(this, default, 0));
             current = to;
             stateTime = 0;
             current.clip?.Invoke(gameObject);
-            var enter = Info;
-            Each(b => b.OnStateEnter(this, enter, 0));
+            Each(b => b.OnStateEnter(this, default, 0));
         }
 
         internal void Tick(float dt)
@@ -133,9 +124,8 @@ namespace UnityEngine
                 break;
             }
             if (current.length > 0 && stateTime >= current.length && current.next != null) Switch(controller.Find(current.next));
-            var info = Info;
-            Each(b => b.OnStateUpdate(this, info, 0));
-            Each(b => b.OnStateMove(this, info, 0));
+            Each(b => b.OnStateUpdate(this, default, 0));
+            Each(b => b.OnStateMove(this, default, 0));
         }
     }
 }

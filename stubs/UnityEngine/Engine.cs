@@ -21,7 +21,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public const float FrameTime = 1f / 60f;
+        internal const float FrameTime = 1f / 60f;
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
@@ -295,7 +295,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sends a message as Unity does: the most derived method of that name, with or without its argument.</summary>
-        public static void Send(MonoBehaviour m, string name, object arg = null)
+        internal static void Send(MonoBehaviour m, string name, object arg = null)
         {
             var mi = FindMethod(m.GetType(), name);
             if (mi != null) Call(m, mi, arg);

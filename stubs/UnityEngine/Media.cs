@@ -33,9 +33,8 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public float startWidth, endWidth;
         Vector3[] positions = new Vector3[2];
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetWidth(float start, float end) { }
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
         public Vector3 GetPosition(int index) => positions[index];
         internal override void Copied() { base.Copied(); positions = (Vector3[])positions.Clone(); }

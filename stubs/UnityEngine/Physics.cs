@@ -69,7 +69,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         const float ContactTolerance = 0.02f;
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        internal static Vector2 gravity = new Vector2(0, -9.81f);
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static Dictionary<(Collider2D a, Collider2D b), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
