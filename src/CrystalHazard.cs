@@ -31,7 +31,7 @@ public class CrystalHazard : MonoBehaviour
         // On touching the ground the crystal is held in place and removed after one second.
         if (c.gameObject.layer == LayerMask.NameToLayer("Ground")) {
             m_Rigidbody.constraints = RigidbodyConstraints2D.FreezePosition;
-            m_Rigidbody.constraints = RigidbodyConstraints2D.FreezeRotation;
+            m_Rigidbody.constraints |= RigidbodyConstraints2D.FreezeRotation;
             Destroy(this.gameObject, 1F);
         }
     }

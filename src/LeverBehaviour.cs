@@ -34,6 +34,8 @@ public class LeverBehaviour : PuzzleObject
             // The platform moves at 2.5 while the lever is on, and the cooldown sets it back to
             // zero.
             puzzlePlatform.GetComponent<movePlatformUp>().moveSpeed = 2.5f;
+            // A new hit restarts the cooldown, so an earlier one cannot switch the lever off early.
+            StopAllCoroutines();
             StartCoroutine(leverCooldown());
         }
     }

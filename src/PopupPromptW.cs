@@ -75,7 +75,7 @@ public class PopupPromptW : MonoBehaviour
             }
             else
             {
-                StartCoroutine(LerpObjectAlternate(maxScale, minScale, duration));
+                StartCoroutine(LerpObjectAlternate(maxScale, minScaleAlternate, duration));
             }
             promptBehaviour.HandleExit();
             playerInZone = false;

@@ -91,9 +91,9 @@ public class UpgradeStationMenu : MonoBehaviour
     /// </summary>
     public IEnumerator LerpObject(Vector3 b, float time, GameObject popupSword)
     {
-        // The starting scale is kept in the shared field so the shrink returns the popup to its
-        // own original size.
-        minScale = popupSword.transform.localScale;
+        // Each call keeps its own starting scale, so the shrink returns this popup to its own
+        // original size even while another popup animates.
+        Vector3 minScale = popupSword.transform.localScale;
         float i = 0.0f;
         float rate = (1.0f / time) * speed;
         while (i < 1.0f)
@@ -268,47 +268,51 @@ public class UpgradeStationMenu : MonoBehaviour
             upgradeYellowLevel2.SetActive(true);
             upgradeYellowLevel3.SetActive(true);
         }
-        // Only a full bar offers an upgrade; red wires nothing at level 2 or above but still shows
-        // the sign.
+        // Only a full bar offers an upgrade, and only below level 2; a sword at level 2 gets no
+        // handler and no sign.
         if (upgradeStationResourceBarRed.GetResourceValue() == upgradeStationResourceBarRed.GetMaxValue())
         {
             if (iris.redSwordLevel == 0)
             {
-                // AddListener does not check for duplicates, so repeat visits with a full, unspent
-                // bar stack listeners and one click can run the upgrade more than once.
+                // AddListener does not check for duplicates, so the handler is removed first: a
+                // repeat visit with a full, unspent bar still wires it once.
+                upgradeButtonRedButton.onClick.RemoveListener(RedClickUpgrade1);
                 upgradeButtonRedButton.onClick.AddListener(RedClickUpgrade1);
             }
             else if (iris.redSwordLevel == 1)
             {
+                upgradeButtonRedButton.onClick.RemoveListener(RedClickUpgrade2);
                 upgradeButtonRedButton.onClick.AddListener(RedClickUpgrade2);
             }
-            upgradeSignRed.SetActive(true);
+            upgradeSignRed.SetActive(iris.redSwordLevel < 2);
         }
         if (upgradeStationResourceBarBlue.GetResourceValue() == upgradeStationResourceBarBlue.GetMaxValue())
         {
             if (iris.blueSwordLevel == 0)
             {
-                // Unlike red, any level other than 0 wires the second upgrade, including a sword
-                // already at level 2.
+                upgradeButtonBlueButton.onClick.RemoveListener(BlueClickUpgrade1);
                 upgradeButtonBlueButton.onClick.AddListener(BlueClickUpgrade1);
             }
-            else
+            else if (iris.blueSwordLevel == 1)
             {
+                upgradeButtonBlueButton.onClick.RemoveListener(BlueClickUpgrade2);
                 upgradeButtonBlueButton.onClick.AddListener(BlueClickUpgrade2);
             }
-            upgradeSignBlue.SetActive(true);
+            upgradeSignBlue.SetActive(iris.blueSwordLevel < 2);
         }
         if (upgradeStationResourceBarYellow.GetResourceValue() == upgradeStationResourceBarYellow.GetMaxValue())
         {
             if (iris.yellowSwordLevel == 0)
             {
+                upgradeButtonYellowButton.onClick.RemoveListener(YellowClickUpgrade1);
                 upgradeButtonYellowButton.onClick.AddListener(YellowClickUpgrade1);
             }
-            else
+            else if (iris.yellowSwordLevel == 1)
             {
+                upgradeButtonYellowButton.onClick.RemoveListener(YellowClickUpgrade2);
                 upgradeButtonYellowButton.onClick.AddListener(YellowClickUpgrade2);
             }
-            upgradeSignYellow.SetActive(true);
+            upgradeSignYellow.SetActive(iris.yellowSwordLevel < 2);
         }
     }
 }

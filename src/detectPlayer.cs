@@ -25,9 +25,12 @@ public class detectPlayer : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D col)
     {
-        // Any collider leaving, not just the player, hides the prompt and closes the upgrade UI.
-        w_instruction.SetActive(false);
-        PlayerInUpgradeZone = false;
-        UpgradeUI.SetActive(false);
+        // Only the player leaving hides the prompt and closes the upgrade UI.
+        if (col.gameObject.tag == "Player")
+        {
+            w_instruction.SetActive(false);
+            PlayerInUpgradeZone = false;
+            UpgradeUI.SetActive(false);
+        }
     }
 }

@@ -50,9 +50,8 @@ public class lazerBeam : MonoBehaviour
         }
         else
         {
-            // With no hit, the end point is a direction scaled by 100 and not added to the fire
-            // point, so it lies 100 units from the world origin rather than from the emitter.
-            Draw2DRay(lazerFirePoint.position, lazerFirePoint.transform.right * defDistanceRay);
+            // With no hit, the beam ends 100 units ahead of the fire point.
+            Draw2DRay(lazerFirePoint.position, lazerFirePoint.position + lazerFirePoint.transform.right * defDistanceRay);
             LazerEffectPS.Play();
         }
     }

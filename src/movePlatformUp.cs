@@ -73,8 +73,16 @@ public class movePlatformUp : MonoBehaviour
     {
         if (col.gameObject.tag == "Player")
         {
-            // The player is parented on contact and nothing here unparents them.
+            // The player is parented on contact, so she rides the platform until she leaves it.
             col.gameObject.transform.SetParent(PlatformRB.transform, true);
+        }
+    }
+
+    private void OnCollisionExit2D(Collision2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            col.gameObject.transform.SetParent(null, true);
         }
     }
 }

@@ -37,6 +37,28 @@ public class WorldTests
     }
 
     [Fact]
+    public void TheUpgradeStationWiresAnUpgradeOnceOverVisitsAndSellsNoneForAMaxedSword()
+    {
+        using var p = new Play();
+        var iris = p.Enter();
+        iris.SetMaxResources();
+        iris.yellowSwordLevel = 2;
+        string[] visit = { "hold Horizontal 1", "wait 0.5", "hold Horizontal -1", "wait 0.5", "hold Horizontal 0", "wait 1", "press Interact" };
+        p.Do("hold Horizontal -1", "wait 0.5", "hold Horizontal 0", "wait 1");
+        p.Do(visit);
+        p.Do("click \"Blue Upgrade\"", "click \"Yellow Upgrade\"");
+        Assert.Single(p.Output.ToString().Split('\n'), l => l.StartsWith("Hello from blue"));
+        Assert.Equal((1, 10), (iris.blueSwordLevel, iris.numberOfYellowOrbs));
+        iris.blueSwordLevel = 2;
+        iris.SetMaxResources();
+        p.Do("wait 7");
+        p.Do(visit);
+        p.Do("click \"Blue Upgrade\"");
+        Assert.Equal((2, 10), (iris.blueSwordLevel, iris.numberOfBlueOrbs));
+        Assert.False(Shown("Blue Sword 3"));
+    }
+
+    [Fact]
     public void APortalSavesOnEntryAndLoadsItsLevelOnceOnInteract()
     {
         using var p = new Play();
@@ -115,6 +137,8 @@ public class WorldTests
         float y = lift.position.y;
         p.Do("wait 0.5");
         Assert.Equal(y, lift.position.y, 2);
+        p.Do("hold Horizontal 1", "wait 1", "hold Horizontal 0");
+        Assert.Null(iris.transform.parent);
     }
 
     [Fact]
@@ -200,6 +224,10 @@ public class WorldTests
         Assert.True(p.Playing("Iris_burn"));
         p.Do("wait 0.5");
         Assert.True(p.Get<Transform>("Laser").eulerAngles.z > 270.5f);
+        line.transform.rotation = Quaternion.Euler(0, 0, 90);
+        p.Do("wait 0.05");
+        Assert.InRange(line.GetPosition(1).x, 23f, 27f);
+        Assert.InRange(line.GetPosition(1).y, 105f, 107f);
     }
 
     [Fact]
