@@ -36,9 +36,9 @@ public class GuanaWalk : StateMachineBehaviour
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         playerLocation = GameObject.FindGameObjectWithTag("Player").transform;
-        // The height test compares absolute y values: boss at y=5 and player at y=2 gives 3,
-        // inside the limit of 4.
-        if (Vector2.Distance(playerLocation.position, GuaranaRB.position) <= attackRange && (Mathf.Abs(GuaranaRB.position.y) - Mathf.Abs(playerLocation.position.y) < 4f))
+        // The height test takes the size of the y difference: boss at y=5 and player at y=2 or
+        // y=8 gives 3, inside the limit of 4.
+        if (Vector2.Distance(playerLocation.position, GuaranaRB.position) <= attackRange && (Mathf.Abs(GuaranaRB.position.y - playerLocation.position.y) < 4f))
         {
             animator.SetTrigger("seesPlayer");
             // Returns so patrol velocity isn't applied on the frame the trigger is set.

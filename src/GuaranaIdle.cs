@@ -18,7 +18,7 @@ public class GuaranaIdle : StateMachineBehaviour
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // Default reach is 20, twice walk's 10.
-        if (Vector2.Distance(playerLocation.position, GuaranaRB.position) <= attackRange && (Mathf.Abs(GuaranaRB.position.y) - Mathf.Abs(playerLocation.position.y) < 4f))
+        if (Vector2.Distance(playerLocation.position, GuaranaRB.position) <= attackRange && (Mathf.Abs(GuaranaRB.position.y - playerLocation.position.y) < 4f))
         {
             animator.SetTrigger("seesPlayer");
         }

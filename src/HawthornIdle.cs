@@ -20,7 +20,7 @@ public class HawthornIdle : StateMachineBehaviour
         playerLocation = GameObject.FindGameObjectWithTag("Player").transform;
         // Default reach is 30, wider than the wait state's 20. Boss at y=5 and player at y=2 gives
         // 3, within the limit of 4.
-        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y) - Mathf.Abs(playerLocation.position.y) < 4f))
+        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y - playerLocation.position.y) < 4f))
         {
             animator.SetTrigger("seesPlayer");
         }

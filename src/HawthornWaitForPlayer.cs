@@ -15,7 +15,7 @@ public class HawthornWaitForPlayer : StateMachineBehaviour
 
         // Also tested on entry, so a player already in range sets the trigger without waiting for
         // an update.
-        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y) - Mathf.Abs(playerLocation.position.y) < 4f))
+        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y - playerLocation.position.y) < 4f))
         {
             animator.SetTrigger("inAttackRange");
         }
@@ -26,7 +26,7 @@ public class HawthornWaitForPlayer : StateMachineBehaviour
     {
         // Finds the player again every frame.
         playerLocation = GameObject.FindGameObjectWithTag("Player").transform;
-        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y) - Mathf.Abs(playerLocation.position.y) < 4f))
+        if (Vector2.Distance(playerLocation.position, hawthornRB.position) <= attackRange && (Mathf.Abs(hawthornRB.position.y - playerLocation.position.y) < 4f))
         {
             animator.SetTrigger("inAttackRange");
         }

@@ -19,9 +19,8 @@ public class Projectile : MonoBehaviour
     void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player").transform;
-        // Compares absolute x values, then fires 20 units to the left or right at a fixed z of
-        // 933.
-        if(Mathf.Abs(player.position.x) - Mathf.Abs(transform.position.x) < 0f)
+        // Fires 20 units towards the side the player is on, at a fixed z of 933.
+        if(player.position.x - transform.position.x < 0f)
         {
             target = new Vector3(transform.position.x - 20, transform.position.y, 933);
         }

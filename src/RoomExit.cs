@@ -6,12 +6,15 @@ public class RoomExit : MonoBehaviour
     public Room nextRoom;
 
     /// <summary>
-    /// Any 2D collider entering the trigger fires this. The old room stops before the new one
+    /// Only the player entering the trigger fires this. The old room stops before the new one
     /// starts.
     /// </summary>
-    private void OnTriggerEnter2D()
+    private void OnTriggerEnter2D(Collider2D col)
     {
-        currentRoom.ExitRoom();
-        nextRoom.EnterRoom();
+        if (col.gameObject.tag == "Player")
+        {
+            currentRoom.ExitRoom();
+            nextRoom.EnterRoom();
+        }
     }
 }

@@ -45,6 +45,8 @@ public class Spawner : MonoBehaviour
 
     public void StopSpawning() {
         isSpawning = false;
+        // A spawn waiting out its cooldown would re-arm the flag, so it is stopped as well.
+        StopAllCoroutines();
     }
 
     IEnumerator Spawn() {
@@ -57,7 +59,8 @@ public class Spawner : MonoBehaviour
 
         currentSpawn++;
         yield return new WaitForSeconds(spawnCooldown);
-        // Re-arms spawning after the cooldown, so the next FixedUpdate spawns the next entry.
+        // Re-arms spawning after the cooldown, so the next FixedUpdate spawns the next entry;
+        // StopSpawning ends the wait before it gets here.
         isSpawning = true;
     }
 }

@@ -76,12 +76,20 @@ public class EnemyTests
         Assert.Equal(p.Get<Spawner>("Spawner"), first.spawner);
         Assert.Equal("BeetleWalk", first.GetComponent<Animator>().CurrentState);
         Assert.InRange(first.transform.position.x, 72f, 88f);
-        p.Do("hold Horizontal 0", "wait 2");
-        Assert.Equal(2, Engine.SceneRoots().Count(g => g.name == "Lazy Beetle(Clone)"));
+        p.Do("hold Horizontal 0");
+        Play.Put(first.gameObject, 95, 1);
+        p.Do("wait 0.1");
+        Assert.True(p.Get<Room>("Room 1").isRoomActive);
+        Play.Put(first.gameObject, 80, -0.5f);
         Play.Put(iris.gameObject, 93.5f);
-        p.Do("hold Horizontal 1", "wait 0.5");
+        p.Do("hold Horizontal 1", "wait 0.5", "hold Horizontal 0");
         Assert.False(p.Get<Room>("Room 1").isRoomActive);
         Assert.False(p.Get<Spawner>("Spawner").isSpawning);
+        p.Do("wait 2.5");
+        Assert.Equal(1, Engine.SceneRoots().Count(g => g.name == "Lazy Beetle(Clone)"));
+        Play.Put(iris.gameObject, 63);
+        p.Do("hold Horizontal 1", "wait 0.5");
+        Assert.Equal(2, Engine.SceneRoots().Count(g => g.name == "Lazy Beetle(Clone)"));
     }
 
     [Fact]
@@ -117,6 +125,26 @@ public class EnemyTests
     }
 
     [Fact]
+    public void AWalkingGuaranaAndAWaitingHawthornDoNotAttackHerFarAboveThem()
+    {
+        using var p = new Play();
+        p.Enter("Level_1");
+        void StaysIn(string enemy, string state, float x, float height)
+        {
+            p.Iris.GetComponent<Rigidbody2D>().gravityScale = 0;
+            Play.Put(p.Iris.gameObject, x, height);
+            var animator = p.Get<Animator>(enemy);
+            animator.Play(state);
+            p.Do("wait 1");
+            Assert.Equal(state, animator.CurrentState);
+        }
+        StaysIn("Guarana", "GuanaWalk", 50, 8);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Level_2");
+        p.Do("wait 0.1");
+        StaysIn("Hawthorn", "HawthornWaitForPlayer", 45, 10);
+    }
+
+    [Fact]
     public void AHawthornRollsAtHerAndShootsAShotThatFliesTenUnitsAndVanishes()
     {
         using var p = new Play();
@@ -131,6 +159,11 @@ public class EnemyTests
         Assert.Equal(5f, System.Math.Abs(shot.transform.position.x - start), 0);
         p.Do("wait 0.6");
         Assert.False(shot);
+        Play.Put(p.Find("Hawthorn"), -20);
+        Play.Put(iris.gameObject, -15);
+        p.Get<HawthornBehaviour>("Hawthorn").shootAttack();
+        p.Do("wait 0.3");
+        Assert.True(p.Find("Projectile(Clone)").transform.position.x > -20f);
         p.Get<Enemy>("Hawthorn").TakeDamage(20, "BLUE");
         p.Do("wait 0.1");
         Assert.True(p.Get<ParticleSystem>("Hawthorn/Leaves").isPlaying);
