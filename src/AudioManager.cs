@@ -319,7 +319,6 @@ public class AudioManager : MonoBehaviour
         {
             s3.source.Play();
         }
-        s1.source.Play();
     }
 
     public void PlayTakeDamageSound()

@@ -84,6 +84,7 @@ public class CameraShakeIntro : MonoBehaviour
             else
                 yield return null;
         }
+        transform.position = _startPos;
     }
         IEnumerator Shake()
     {

@@ -222,7 +222,7 @@ public class IrisBase : GameAgent
 
         animator.SetTrigger("Die");
         // Heavy mass and the Enemies layer change how the body collides while dead. Respawn sets
-        // mass back to 1, not to originalMass.
+        // mass back to originalMass.
         gameObject.GetComponent<Rigidbody2D>().mass = 200;
         gameObject.layer = LayerMask.NameToLayer("Enemies");
         locator.GetUI().ShowDeathScreen();
@@ -317,10 +317,10 @@ public class IrisBase : GameAgent
 
     public void SetMaxResources()
     {
-        // Sets each count to 10 directly instead of using maxNumberOfResources.
-        numberOfRedOrbs = 10;
-        numberOfBlueOrbs = 10;
-        numberOfYellowOrbs = 10;
+        // Fills each count to the cap that Collect stops at.
+        numberOfRedOrbs = maxNumberOfResources;
+        numberOfBlueOrbs = maxNumberOfResources;
+        numberOfYellowOrbs = maxNumberOfResources;
         locator.GetUI().SetResources(numberOfRedOrbs, numberOfBlueOrbs, numberOfYellowOrbs);
     }
 
@@ -353,7 +353,7 @@ public class IrisBase : GameAgent
         // Health is not reset here; callers such as RetryLevel set it before calling.
         this.transform.position = new Vector3(respawnPoint.x, respawnPoint.y, respawnPoint.z);
         gameObject.GetComponent<PlayerInputComponent>().EnablePlayerInput();
-        gameObject.GetComponent<Rigidbody2D>().mass = 1;
+        gameObject.GetComponent<Rigidbody2D>().mass = originalMass;
         animator.Play("idle");
         gameObject.layer = LayerMask.NameToLayer("Default");
         animator.SetBool("isDead", false);

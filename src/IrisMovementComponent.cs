@@ -70,9 +70,11 @@ public class IrisMovementComponent : IrisComponent
             if (colliders[i].gameObject != gameObject)
             {
                 m_Grounded = true;
-                // OnLandEvent fires only on the step where she goes from airborne to grounded.
+                // OnLandEvent fires only on the step where she goes from airborne to grounded,
+                // once however many ground colliders she touches.
                 if (!wasGrounded)
                     OnLandEvent.Invoke();
+                break;
             }
         }
     }

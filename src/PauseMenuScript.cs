@@ -59,6 +59,7 @@ public class PauseMenuScript : MonoBehaviour
         GameObject.Find("AudioManager").GetComponent<AudioManager>().Play("menu_click_2");
         this.pauseMenuBackground.SetActive(false);
         this.accessibilityMenuBackground.SetActive(false);
+        this.bestiary.SetActive(false);
         this.goToHubCheck.SetActive(false);
         this.exitToMainMenuCheck.SetActive(false);
         this.exitGameCheck.SetActive(false);

@@ -29,7 +29,8 @@ public static class SaveSystem
             // Only IrisData may come back out of a save file. Any other type makes Deserialize
             // throw.
             formatter.Binder = new IrisDataBinder();
-            FileStream stream = new FileStream(path, FileMode.Open);
+            // The using declaration closes the file even when Deserialize throws.
+            using FileStream stream = new FileStream(path, FileMode.Open);
 
             // If the stream holds some other object, "as" yields null.
             IrisData data = formatter.Deserialize(stream) as IrisData;

@@ -4,11 +4,18 @@ public class Game : MonoBehaviour
 {
 
     public string playerName;
+    private static Game instance;
 
     private void Awake()
     {
-        // Persists across scene loads, so a second copy appears in any scene that also contains
-        // one.
+        // Persists across scene loads; the copy in a scene that is loaded again removes itself,
+        // so only the first one is kept.
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
         GameObject.DontDestroyOnLoad(gameObject);
     }
 

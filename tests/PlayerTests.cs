@@ -128,6 +128,19 @@ public class PlayerTests
     }
 
     [Fact]
+    public void EachHitThatLandsPlaysOneOfTheThreeHurtSounds()
+    {
+        using var p = new Play();
+        var iris = p.Enter("Level_1");
+        for (int i = 0; i < 6; i++)
+        {
+            p.Do("wait 2");
+            iris.TakeDamage(1);
+            Assert.Single(new[] { "hurt_1", "hurt_2", "hurt_3" }, s => p.Playing(s));
+        }
+    }
+
+    [Fact]
     public void AtNoHealthSheDiesAndRetryRespawnsHerAtTheLastCheckpoint()
     {
         using var p = new Play();
