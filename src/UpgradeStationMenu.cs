@@ -48,7 +48,6 @@ public class UpgradeStationMenu : MonoBehaviour
     public float speed = 2.0f;
     public float duration = 5.0f;
     public float popupDuration = 2f;
-    private Vector3 minScale;
     public Vector3 maxScale;
     public bool repeatable = false;
     IrisBase iris;
