@@ -145,7 +145,7 @@ public class IrisMovementComponent : IrisComponent
         {
             // Replaces the whole velocity, so horizontal speed is zeroed when the jump starts.
             m_Rigidbody2D.velocity = Vector2.up * m_JumpForce;
-            irisBase.locator.GetAudio().PlayJumpSound(); ;
+            irisBase.locator.GetAudio().PlayJumpSound();
             irisBase.animator.SetBool("IsJumping", true);
             irisBase.animator.SetBool("canAttack", true);
             addJump++;

@@ -14,7 +14,7 @@ public static class SaveSystem
         BinaryFormatter formatter = new BinaryFormatter();
         // FileMode.Create replaces any existing file with the same name.
         FileStream stream = new FileStream(Application.persistentDataPath + "/" + i.playerName + ".data", FileMode.Create);
-        IrisData data = new IrisData(i); ;
+        IrisData data = new IrisData(i);
         formatter.Serialize(stream, data);
         stream.Close();
         Debug.Log("Saved Player");
