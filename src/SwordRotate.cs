@@ -19,7 +19,7 @@ public class SwordRotate : MonoBehaviour
     {
         // Spins the ring by rotateAmount degrees every frame, so the speed depends on frame rate;
         // zero keeps it still.
-        ringOfSwords.transform.Rotate(new Vector3(0, 0, (float)rotateAmount));
+        ringOfSwords.transform.Rotate(new Vector3(0, 0, rotateAmount));
     }
 
     public IEnumerator RotateObjectRight()

@@ -33,7 +33,7 @@ namespace UnityEngine
         }
         internal Vector2 Center => transform.TransformPoint(offset);
         internal abstract Vector2 HalfSize { get; }
-        public Bounds bounds => new Bounds(Center, (Vector3)(HalfSize * 2));
+        public Bounds bounds => new Bounds(Center, HalfSize * 2);
         internal bool Live => this && enabled && gameObject.inScene && gameObject.activeInHierarchy;
     }
 
