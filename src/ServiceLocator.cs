@@ -32,8 +32,7 @@ public class ServiceLocator : MonoBehaviour
         if (audioManager == null)
         {
             // Expects a direct child named exactly "AudioManager".
-            AudioManager AM = transform.Find("AudioManager").gameObject.GetComponent<AudioManager>();
-            audioManager = AM;
+            audioManager = transform.Find("AudioManager").gameObject.GetComponent<AudioManager>();
         }
         return audioManager;
     }
