@@ -9,9 +9,9 @@ public class IrisHealthBar : MonoBehaviour
     void Start()
     {
     
-        IrisBase irisData = GameObject.FindWithTag("Player").GetComponent<IrisBase>();
+        IrisBase iris = GameObject.FindWithTag("Player").GetComponent<IrisBase>();
         // Sets the slider maximum and the current value together.
-        SetMaxHealth(irisData.irisMaxHealth, irisData.irisCurrentHealth);
+        SetMaxHealth(iris.irisMaxHealth, iris.irisCurrentHealth);
     
     }
 

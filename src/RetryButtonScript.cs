@@ -6,11 +6,11 @@ public class RetryButtonScript : MonoBehaviour
     public void RetryLevel()
     {
         // Resets health to 100 and saves before respawning, so the retry starts at full health.
-        IrisBase irisData = GameObject.Find("Iris").GetComponent<IrisBase>();
-        irisData.irisCurrentHealth = 100;
-        SaveSystem.SaveIris(irisData);
+        IrisBase iris = GameObject.Find("Iris").GetComponent<IrisBase>();
+        iris.irisCurrentHealth = 100;
+        SaveSystem.SaveIris(iris);
         // Hides the death screen that holds this button.
         transform.parent.gameObject.SetActive(false);
-        irisData.Respawn();
+        iris.Respawn();
     }
 }
